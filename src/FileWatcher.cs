@@ -78,7 +78,7 @@ namespace BarcodeDuplicator
 
                     var file1 = new FileInfo(file.FullPath);
                     var tstart = DateTime.Now;
-                    bool isTimeOver = true;
+                    bool isUnlocked = true;
 
                     // Busy-waits while the file cannot be opened exclusively. Seconds is only the
                     // seconds component of the elapsed time, so the loop gives up once more than 3
@@ -87,14 +87,13 @@ namespace BarcodeDuplicator
                     {
                         if ((DateTime.Now - tstart).Seconds > 3)
                         {
-                            // Despite its name, isTimeOver stays true when the file became
-                            // readable and turns false on timeout; the file is then left in place.
-                            isTimeOver = false;
+                            // On timeout the file is left in place.
+                            isUnlocked = false;
                             break;
                         }
                     }
 
-                    if (isTimeOver && file1.Length > 0)
+                    if (isUnlocked && file1.Length > 0)
                     {
                         using (StreamReader sr = new StreamReader(file1.FullName, Encoding.GetEncoding(ConfigXML.Zeichensatz), true))
                         {
