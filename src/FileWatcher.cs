@@ -76,14 +76,14 @@ namespace BarcodeDuplicator
                     // on.
                     fileWatcher.EnableRaisingEvents = false;
 
-                    var file1 = new FileInfo(file.FullPath);
+                    var fileInfo = new FileInfo(file.FullPath);
                     var tstart = DateTime.Now;
                     bool isUnlocked = true;
 
                     // Busy-waits while the file cannot be opened exclusively. Seconds is only the
                     // seconds component of the elapsed time, so the loop gives up once more than 3
                     // whole seconds have passed.
-                    while (IsLocked(file1))
+                    while (IsLocked(fileInfo))
                     {
                         if ((DateTime.Now - tstart).Seconds > 3)
                         {
@@ -93,9 +93,9 @@ namespace BarcodeDuplicator
                         }
                     }
 
-                    if (isUnlocked && file1.Length > 0)
+                    if (isUnlocked && fileInfo.Length > 0)
                     {
-                        using (StreamReader sr = new StreamReader(file1.FullName, Encoding.GetEncoding(ConfigXML.Zeichensatz), true))
+                        using (StreamReader sr = new StreamReader(fileInfo.FullName, Encoding.GetEncoding(ConfigXML.Zeichensatz), true))
                         {
                             string line;
                             while ((line = sr.ReadLine()) != null)
@@ -113,7 +113,7 @@ namespace BarcodeDuplicator
                         }
                         // The file is deleted before the form is filled, so a failure while
                         // filling the form does not cause the same file to be read again.
-                        file1.Delete();
+                        fileInfo.Delete();
                         Program.SetFormContent();
                     }
                 }
