@@ -67,7 +67,7 @@ namespace BarcodeDuplicator
 
         private static void FileHandler(object source, FileSystemEventArgs file)
         {
-            if (file.ChangeType == WatcherChangeTypes.Changed | file.ChangeType == WatcherChangeTypes.Renamed)
+            if (file.ChangeType == WatcherChangeTypes.Changed || file.ChangeType == WatcherChangeTypes.Renamed)
             {
                 try
                 {
