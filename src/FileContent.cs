@@ -84,7 +84,7 @@ namespace BarcodeDuplicator
                         DateTime date;
                         // A value that does not match ConfigXML.DateStructure exactly is dropped,
                         // and Birthday keeps its previous value.
-                        if (DateTime.TryParseExact(value, ConfigXML.DateStructure, CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
+                        if (DateTime.TryParseExact(value, ConfigXML.DateStructure, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
                             Birthday = date;
                         break;
                 }
