@@ -62,9 +62,9 @@ namespace BarcodeDuplicator
             {
                 switch (name)
                 {
-                    case "PatID":
                     // Each field answers to its property name or to its four-character line code,
                     // so both GetValue names and file lines can set it.
+                    case "PatID":
                     case "3000":
                         PatID = value;
                         break;
